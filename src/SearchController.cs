@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour has no body yet.
+/// </summary>
+public class SearchController : MonoBehaviour {
+    
+}
