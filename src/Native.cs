@@ -235,6 +235,7 @@ public static class Native
 	{
 		DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 		des.Key = Encoding.UTF8.GetBytes(TRIPLEDES_KEY);
+		des.IV = des.Key;
 		des.Mode = CipherMode.CBC;
 		des.Padding = PaddingMode.PKCS7;
 
@@ -251,6 +252,7 @@ public static class Native
 	{
 		DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 		des.Key = Encoding.UTF8.GetBytes(TRIPLEDES_KEY);
+		des.IV = des.Key;
 		des.Mode = CipherMode.CBC;
 		des.Padding = PaddingMode.PKCS7;
 

@@ -19,7 +19,8 @@ namespace Communications
             communication.Function = function;
             communication.Form = form;
             communication.ResultType = typeof(T);
-            // onProgressChange and onError are accepted but not wired to the communication.
+            communication.OnProgressChanged = onProgressChange;
+            communication.OnError = onError;
             communication.OnCompleted = (a) => {
                 onCompleted((T)a);
             };         
@@ -36,6 +37,8 @@ namespace Communications
             communication.Function = function;
             communication.Form = form;
             communication.ResultType = typeof(T);
+            communication.OnProgressChanged = onProgressChange;
+            communication.OnError = onError;
             communication.OnCompleted = (a) => {
                 onCompleted((T)a);
             };    
@@ -91,6 +94,8 @@ namespace Communications
 				communication.Form = formValues;
 			}
 			communication.ResultType = typeof(T);
+			communication.OnProgressChanged = onProgressChange;
+			communication.OnError = onError;
 			communication.OnCompleted = a => {
 				onCompleted((T)a);
 			};

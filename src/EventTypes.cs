@@ -1,0 +1,7 @@
+public enum EventTypes
+{
+	Normal,
+	Time,
+	Touch,
+	TouchCount
+}

@@ -1,0 +1,4 @@
+public interface IData
+{
+	object GetKey ();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ItemImage : MonoBehaviour
+{
+	public tk2dBaseSprite Image;
+	public tk2dTextMesh Text;
+}

@@ -1,0 +1,38 @@
+// Stand-in for UnityEngine's audio: nothing is heard; sources log what would play.
+using System;
+
+namespace UnityEngine;
+
+public class AudioClip : Object
+{
+	public float length => 0f;
+}
+
+public class AudioSource : Behaviour
+{
+	public AudioClip clip;
+	public bool loop, mute;
+	public float volume = 1f;
+	[NonSerialized] bool playing;
+	public bool isPlaying => playing;
+
+	bool Live => gameObject != null && isActiveAndEnabled;
+
+	public void Play()
+	{
+		if (clip == null || !Live) return;
+		playing = true;
+		Debug.Log("[audio] " + clip.name + (loop ? " (loop)" : ""));
+	}
+
+	public void Stop()
+	{
+		if (playing) Debug.Log("[audio] stop " + clip?.name);
+		playing = false;
+	}
+
+	public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+	{
+		if (clip != null && Live) Debug.Log("[audio] " + clip.name);
+	}
+}
