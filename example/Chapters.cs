@@ -2,7 +2,7 @@ using UnityEngine;
 
 // The chapter prefabs, registered with Resources under the names EscapeGameController.Chapters lists.
 // Room contents (event items, contents) are added to the roots Room returns.
-public static class Chapters
+public static partial class Chapters
 {
 	public static readonly string[] Names = {
 		"Chapter1", "Chapter2", "Chapter3", "Chapter4", "Chapter5", "Chapter6",
@@ -11,8 +11,16 @@ public static class Chapters
 	public static void Build()
 	{
 		for (int i = 0; i < Names.Length; i++)
-			Room(Names[i], i == 0);
+		{
+			var c = i == 1 ? Room<Chapter2Controller>(Names[i]) : i == 4 ? Room<Chapter5Controller>(Names[i]) : Room(Names[i], i == 0);
+			FillRoom(i, c);
+			FillEffects(i, c);
+		}
 	}
+
+	// Room contents: the play objects (Rooms.cs) and the effects (Effects.cs).
+	static partial void FillRoom(int index, ChapterController c);
+	static partial void FillEffects(int index, ChapterController c);
 
 	// A chapter root: ChapterController, MapController, an AudioSource, and the room camera with the title and date.
 	public static ChapterController Room(string name, bool isStartChapter = false)

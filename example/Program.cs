@@ -5,8 +5,8 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-// The player: builds the scene, runs the frames and reads one command a line (see README).
-static class Program
+// The player: builds the scene, runs the frames, and reads one command a line from stdin or the file given.
+public static class Program
 {
 	static void Main(string[] args)
 	{
@@ -33,6 +33,9 @@ static class Program
 	}
 
 	static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	// One command line, as typed; false after quit. Tests drive the game through this too.
+	public static bool Run(string line) => Run(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 
 	static bool Run(string[] a)
 	{

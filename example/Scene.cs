@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // What Unity would load from the game's scene: plain objects and field values. Art is blank: a sprite is its name.
-public static class Scene
+public static partial class Scene
 {
 	public const int UILayer = 8;
 	public static Camera UICamera;
@@ -53,8 +53,14 @@ public static class Scene
 			master.hintTable = Resources.Load<HintTable>("HintTable");
 
 			Chapters.Build();
+			BuildGames(gui, escape);
+			BuildServices(gui);
 		});
 	}
+
+	// Mini-games (Games.cs) and the service panels (Services.cs).
+	static partial void BuildGames(GUIGroup gui, EscapeGameController escape);
+	static partial void BuildServices(GUIGroup gui);
 
 	#region helpers
 	public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
