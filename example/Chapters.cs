@@ -34,7 +34,9 @@ public static partial class Chapters
 		var c = root.AddComponent<T>();
 		c.IsStartChapter = isStartChapter;
 		root.AddComponent<MapController>().Range = new Rect(-200, -100, 200, 100);
-		c.Audio = root.AddComponent<AudioSource>();
+		// On a child of its own: S2CatHeadEventItem turns the chapter sound off by deactivating its object.
+		c.Audio = Scene.Add<AudioSource>("BGM", root.transform);
+		c.Audio.loop = true;
 		var cam = Scene.Cam("Camera", root.transform, -10, ~(1 << Scene.UILayer));
 		c.chapterCamera = cam.gameObject.AddComponent<ChapterCamera>();
 		c.chapterCamera.GameCamera = cam;

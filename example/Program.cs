@@ -178,6 +178,19 @@ public static class Program
 		if (label != null && !string.IsNullOrEmpty(label.text)) s += " \"" + Clip(label.text) + "\"" + Alpha(label.color);
 		var sprite = t.GetComponent<tk2dBaseSprite>();
 		if (sprite != null && !string.IsNullOrEmpty(sprite.SpriteName)) s += " [" + sprite.SpriteName + "]" + Alpha(sprite.color);
+		// Meshes show their texture (alpha from the material and vertex colours), strokes their points, lights their intensity.
+		var mesh = t.GetComponent<MeshRenderer>();
+		if (mesh != null && mesh.sharedMaterial.mainTexture != null)
+		{
+			var c = mesh.sharedMaterial.color;
+			var f = t.GetComponent<MeshFilter>();
+			if (f != null && f.sharedMesh != null && f.sharedMesh.colors.Length > 0) c.a *= f.sharedMesh.colors[0].a;
+			s += " [" + mesh.sharedMaterial.mainTexture.name + "]" + Alpha(c);
+		}
+		var line = t.GetComponent<LineRenderer>();
+		if (line != null) s += " line(" + line.VertexCount + " points)";
+		var light = t.GetComponent<Light>();
+		if (light != null && light.enabled) s += " light=" + light.intensity.ToString("0.00", CultureInfo.InvariantCulture);
 		if (s.Length > 0) lines.Add(new KeyValuePair<string, string>(parent ?? "", t.name + s));
 		var path = parent == null ? t.name : parent + "/" + t.name;
 		foreach (Transform c in t) Collect(c, path, lines);

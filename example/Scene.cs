@@ -348,8 +348,9 @@ public static partial class Scene
 		Sprite(paper.gameObject, "memo_paper");
 		paper.MemoCamera = UICamera;
 		paper.Lines = new List<LineRendererTest>();
-		paper.LeftTop = Obj("LeftTop", paper.transform, -350, 220).transform;
-		paper.RightBottom = Obj("RightBottom", paper.transform, 350, -220).transform;
+		// Beside the paper, not under it: Clear destroys the paper's children.
+		paper.LeftTop = Obj("LeftTop", t, -350, 220).transform;
+		paper.RightBottom = Obj("RightBottom", t, 350, -220).transform;
 		var line = Engine.Prefab("Line");
 		line.layer = UILayer;
 		paper.LinePrefab = line.AddComponent<LineRendererTest>();

@@ -39,6 +39,7 @@ public class GameControllerBase : MonoBehaviour, IGameController
         // シーンのGUIを起動
         GUIGroup.Instance.Startup.Hide();
         GUIGroup.Instance.Pause.Hide();
+        GUIGroup.Instance.Result.Hide();
         GUIGroup.Instance.HUD.Show();
 
         GameRegion.SetActive(true);

@@ -15,6 +15,8 @@ public class MessageDialog : Panel
 	{
 		Camera cam = GameManager.Display.UICamera;
 		GameObject go = new GameObject("MessageDialog");
+		// Built inactive: Panel counts an active panel as shown, and the text would never fade in.
+		go.SetActive(false);
 		go.transform.position = cam.transform.position + Vector3.forward * 2;
 		MessageDialog dialog = go.AddComponent<MessageDialog>();
 		dialog.GUICamera = cam;

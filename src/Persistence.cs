@@ -134,9 +134,9 @@ public sealed class Persistence
             if (attrs.Length > 0)
             {
                 SaveableAttribute saveable = (SaveableAttribute)attrs[0];
-                // With T as object, GetData always takes the JSON branch. A missing or empty
-                // string yields null.
-                fieldInfo.SetValue(target, GetData<object>(target, string.IsNullOrEmpty(saveable.Key) ? fieldInfo.Name : saveable.Key));
+                // T is the field's type, so each value is read back the way SetData wrote it.
+                fieldInfo.SetValue(target, typeof(Persistence).GetMethods().First(m => m.Name == "GetData" && m.GetParameters().Length == 2)
+                    .MakeGenericMethod(fieldInfo.FieldType).Invoke(null, new object[] { target, string.IsNullOrEmpty(saveable.Key) ? fieldInfo.Name : saveable.Key }));
             }
         }
     }

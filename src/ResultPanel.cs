@@ -12,7 +12,8 @@ public class ResultPanel : Panel
 	/// </summary>
 	public void GoStartup()
 	{
-		// Goes back to the start screen.
+		// Goes back to the start screen, with time running again after GameClear stopped it.
+		Time.timeScale = 1f;
 		GameController.Instance.GameInitialize();
 	}
 

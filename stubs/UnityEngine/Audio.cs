@@ -11,9 +11,9 @@ public class AudioClip : Object
 public class AudioSource : Behaviour
 {
 	public AudioClip clip;
-	public bool loop, mute;
+	public bool loop, mute, playOnAwake = true;
 	public float volume = 1f;
-	[NonSerialized] bool playing;
+	[NonSerialized] bool playing, on;
 	public bool isPlaying => playing;
 
 	bool Live => gameObject != null && isActiveAndEnabled;
@@ -29,6 +29,16 @@ public class AudioSource : Behaviour
 	{
 		if (playing) Debug.Log("[audio] stop " + clip?.name);
 		playing = false;
+	}
+
+	// Called when its object becomes active or inactive (before the scripts' Awake, so they can stop it).
+	internal void Sync()
+	{
+		bool now = !coreDestroyed && gameObject.Live && isActiveAndEnabled;
+		if (now == on) return;
+		on = now;
+		if (!now) Stop();
+		else if (playOnAwake) Play();
 	}
 
 	public void PlayOneShot(AudioClip clip, float volumeScale = 1f)

@@ -56,8 +56,14 @@ namespace UnityEngine
 						if (c is MonoBehaviour m && !m.coreDestroyed) Call(m, method, arg != null, arg, true, out _);
 		}
 
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+
 		public static void Frame()
 		{
+			// While a download is in flight, frames keep real time as on a device, so replies come within a wait.
+			var left = TimeSpan.FromSeconds(FrameTime) - clock.Elapsed;
+			if (WWW.Pending > 0 && left > TimeSpan.Zero) System.Threading.Thread.Sleep(left);
+			clock.Restart();
 			Time.Advance(FrameTime);
 			Input.Tick();
 			var snap = behaviours.ToArray();
@@ -93,6 +99,7 @@ namespace UnityEngine
 
 		internal static void SyncTree(GameObject g)
 		{
+			foreach (var a in g.GetComponentsInChildren<AudioSource>(true)) a.Sync();
 			foreach (var c in g.comps.ToArray()) if (c is MonoBehaviour m) Sync(m);
 			foreach (var k in g.transform.kids.ToArray()) SyncTree(k.gameObject);
 		}

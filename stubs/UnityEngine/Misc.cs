@@ -68,18 +68,34 @@ public class AndroidJavaClass : IDisposable
 	void Record(string method, object[] args)
 	{
 		Calls.Add(className + "." + method + "(" + string.Join(",", args ?? new object[0]) + ")");
-		Debug.Log("[android] " + className + "." + method);
+		// Billing never charges here, so a purchase stays unpaid.
+		Debug.Log(method == "requestPurchase" ? "[billing] requestPurchase " + args[0] + ": unpaid" : "[android] " + className + "." + method);
 	}
 	public void Dispose() { }
 }
 
+public class AnimationClip : Object
+{
+	public float length;
+}
+
 public class Animation : Behaviour
 {
-	// There are no animation clips here, so nothing ever plays.
-	public bool isPlaying;
-	public bool Play() => false;
-	public bool Play(string animation) => false;
-	public void Stop() => isPlaying = false;
+	// A clip plays for its length in scaled time; its curves are not sampled (the host sets what they would drive).
+	public AnimationClip clip;
+	Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+	float end = -1;
+	public bool isPlaying => Time.time < end;
+	public void AddClip(AnimationClip clip, string newName) => clips[newName] = clip;
+	public bool Play() => Play(clip);
+	public bool Play(string animation) => Play(clips.TryGetValue(animation, out var c) ? c : null);
+	bool Play(AnimationClip c)
+	{
+		if (c == null) return false;
+		end = Time.time + c.length;
+		return true;
+	}
+	public void Stop() => end = -1;
 }
 
 public class Animator : Behaviour

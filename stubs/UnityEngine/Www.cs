@@ -27,6 +27,7 @@ public class WWW : IDisposable
 
 	// Published in one write, so isDone and error never disagree on the main thread.
 	volatile Result result;
+	internal static int Pending;
 	readonly CancellationTokenSource cancel = new CancellationTokenSource();
 	Texture2D tex;
 
@@ -45,6 +46,7 @@ public class WWW : IDisposable
 	public WWW(string url, byte[] postData, Hashtable headers)
 	{
 		this.url = url;
+		Interlocked.Increment(ref Pending);
 		Task.Run(() => Fetch(Redirect(url), postData, headers));
 	}
 
@@ -100,11 +102,12 @@ public class WWW : IDisposable
 			r = new Result { error = string.IsNullOrEmpty(e.Message) ? e.GetType().Name : e.Message };
 		}
 		result = r;
+		Interlocked.Decrement(ref Pending);
 	}
 
 	Texture2D Image()
 	{
-		var t = new Texture2D(8, 8);
+		var t = new Texture2D(8, 8) { name = Path.GetFileName(url) };
 		t.LoadImage(bytes);
 		return t;
 	}
