@@ -61,8 +61,8 @@ public static partial class Scene
 	static GameObject Game(string name, List<InputMonoBehaviour> games)
 	{
 		var go = Obj(name, UIRoot, 0, 0, -140);
+		// No Foreground: the launchers show it by activation alone, so a fade-out would leave it transparent.
 		var p = go.AddComponent<Panel>();
-		p.Foreground = go;
 		p.GUICamera = UICamera;
 		Box(go, 160, 50).center = new Vector3(0, -270, 0);
 		go.AddComponent<Button>().Method = "Hide";

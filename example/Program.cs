@@ -70,7 +70,14 @@ public static class Program
 	static void Drag(string name, float dx, float dy)
 	{
 		var p = ScreenPoint(name);
-		if (p.HasValue) Press(p.Value, new Vector3(dx, dy, 0));
+		if (!p.HasValue) return;
+		var go = Find(o => o.name == name);
+		var at = go != null ? go.transform.position : Vector3.zero;
+		Press(p.Value, new Vector3(dx, dy, 0));
+		// Where a dragged object went (or the new one of that name, if the game replaced it).
+		var now = Find(o => o.name == name);
+		if (now != null && (now != go || now.transform.position != at))
+			Console.WriteLine(name + " at " + now.transform.position.x.ToString("0", CultureInfo.InvariantCulture) + ", " + now.transform.position.y.ToString("0", CultureInfo.InvariantCulture));
 	}
 
 	// Press at p, move by `move` over 10 frames (none for a tap), release.

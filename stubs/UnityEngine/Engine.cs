@@ -244,8 +244,11 @@ namespace UnityEngine
 		{
 			var boxes = new List<(BoxCollider b, Rect r)>();
 			bool any = false;
+			// Objects destroyed in this frame are gone before the next physics step: they touch nothing.
+			var dying = new HashSet<Object>(ReferenceEqualityComparer.Instance);
+			foreach (var d in doomed) if (d.at <= Time.time) dying.Add(d.o);
 			foreach (var g in all)
-				if (g.Live && g.activeInHierarchy)
+				if (g.Live && g.activeInHierarchy && !Dying(g.transform, dying))
 					foreach (var c in g.comps)
 						if (c is BoxCollider b && b.enabled) { boxes.Add((b, b.WorldRect())); any |= b.isTrigger; }
 			if (!any) { touching.Clear(); return; }
@@ -268,6 +271,12 @@ namespace UnityEngine
 					Send(a.gameObject, "OnTriggerEnter", true, b, SendMessageOptions.DontRequireReceiver);
 					Send(b.gameObject, "OnTriggerEnter", true, a, SendMessageOptions.DontRequireReceiver);
 				}
+		}
+
+		static bool Dying(Transform t, HashSet<Object> dying)
+		{
+			for (; t is not null; t = t.parent) if (dying.Contains(t.gameObject)) return true;
+			return false;
 		}
 
 		internal static void Destroy(Object o, float t)
