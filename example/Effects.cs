@@ -127,18 +127,22 @@ public static partial class Chapters
 		var r = c.transform;
 		c.Step1 = Scene.Obj("Step1", r);
 		c.Step2 = Scene.Hidden(Scene.Obj("Step2", r));
-		Fx<TouchEventItem>("Tub", c.Step1.transform, 0, -150, "tub_full", 300, 120).CompleteText = "s5_tub";
+		var tub = Fx<TouchEventItem>("Tub", c.Step1.transform, 0, -150, "tub_full", 300, 120);
+		tub.CompleteText = "s5_tub";
+		// Touching the tub pulls its plug: the room is at step 2 from the next visit.
+		tub.CompletedKey = "Chapter5Controller";
 		Fx<TouchEventItem>("DrainedTub", c.Step2.transform, 0, -150, "tub_empty", 300, 120).CompleteText = "s5_tub_empty";
 		var on = r.GetComponentsInChildren<EventItem>();
 		c.Items1 = on;
 		c.Items2 = on.Where(e => !e.transform.IsChildOf(c.Step1.transform)).Concat(c.Step2.GetComponentsInChildren<EventItem>(true)).ToArray();
 	}
 
-	// The last room: find both traces (a heartbeat starts), then hold the cat doll with no panel open for 5 s.
+	// The last room: find both traces (a heartbeat starts and the cat doll can be taken), then hold the doll with no panel open for 5 s.
 	static void Ending(ChapterController c)
 	{
 		var r = c.transform;
 		var doll = Fx<TouchEventItem>("CatDoll", r, -250, -150, "cat_doll", 100, 100);
+		doll.IsAutoStart = false;
 		doll.IsOneShot = true;
 		doll.OnCompleteHidden = new[] { doll.gameObject };
 		var cat = Scene.Hidden(Scene.Obj("CatItem", doll.transform)).AddComponent<EscapeItem>();
@@ -152,6 +156,7 @@ public static partial class Chapters
 		shoes.CompleteText = "s6_shoes";
 		var all = Fx<S6CheckAllEventItem>("CheckAll", r, 0, 0);
 		all.CheckItems = new EventItem[] { drawing, shoes };
+		all.OnCompleteStart = new EventItem[] { doll };
 
 		var end = Fx<S6FindGirlTimeEventItem>("FindGirl", r, 0, 0);
 		end.NeedTime = 5;

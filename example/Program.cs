@@ -95,13 +95,15 @@ public static class Program
 		Engine.Frame();
 	}
 
-	// The collider centre of the live active object NAME (or whose path ends with NAME, or that shows the sprite
-	// or text NAME), through the camera that renders its layer.
+	// The collider centre of the live active object NAME (or whose path ends with NAME, or that shows the sprite,
+	// text or mesh texture NAME), through the camera that renders its layer.
 	static Vector3? ScreenPoint(string name)
 	{
 		var go = Find(o => o.name == name || name.Contains("/") && Path(o.transform).EndsWith(name))
 			?? Find(o => o.GetComponent<tk2dBaseSprite>() != null && o.GetComponent<tk2dBaseSprite>().SpriteName == name
-				|| o.GetComponent<tk2dTextMesh>() != null && o.GetComponent<tk2dTextMesh>().text == name);
+				|| o.GetComponent<tk2dTextMesh>() != null && o.GetComponent<tk2dTextMesh>().text == name
+				|| o.GetComponent<MeshRenderer>() != null && o.GetComponent<MeshRenderer>().sharedMaterial.mainTexture != null
+					&& o.GetComponent<MeshRenderer>().sharedMaterial.mainTexture.name == name);
 		if (go == null)
 		{
 			Console.WriteLine("! no active object " + name);

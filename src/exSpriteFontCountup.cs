@@ -33,9 +33,9 @@ public class exSpriteFontCountup : MonoBehaviour
         iTween.ValueTo(gameObject, iTween.Hash("from", from, "to", to, "time", time, "onupdate", "OnCountUpdate"));
     }
 
-    void OnCountUpdate(int value)
+    void OnCountUpdate(float value)
     {
-        Text.text = value.ToString ();
+        Text.text = ((int)value).ToString ();
     }
 
     

@@ -141,6 +141,9 @@ namespace UnityEngine
 					if (p != null && Fits(p, arg, out var v)) { pick = mi; args = new[] { v }; break; }
 			if (pick == null)
 				foreach (var (mi, p) in ms) if (p == null) { pick = mi; break; }
+			// As Unity: an argument of another type (a float for an int too) is not converted; the call fails.
+			if (pick == null && hasArg && ms.Length > 0)
+				Debug.LogError($"Failed to call function {name} of class {target.GetType().Name}: a {arg?.GetType().Name} does not fit {ms[0].p?.Name}");
 			if (pick == null && !hasArg && ms.Length > 0)
 			{
 				pick = ms[0].m;
@@ -167,12 +170,8 @@ namespace UnityEngine
 		{
 			v = a;
 			if (a == null) return !p.IsValueType || Nullable.GetUnderlyingType(p) != null;
-			if (p.IsInstanceOfType(a)) return true;
-			if (!Num(p) || !Num(a.GetType())) return false;
-			v = Convert.ChangeType(a, p);
-			return true;
+			return p.IsInstanceOfType(a);
 		}
-		static bool Num(Type t) => !t.IsEnum && Type.GetTypeCode(t) is >= TypeCode.SByte and <= TypeCode.Decimal;
 
 		internal static void Send(GameObject g, string name, bool hasArg, object arg, SendMessageOptions options)
 		{

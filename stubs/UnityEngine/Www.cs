@@ -47,7 +47,8 @@ public class WWW : IDisposable
 	{
 		this.url = url;
 		Interlocked.Increment(ref Pending);
-		Task.Run(() => Fetch(Redirect(url), postData, headers));
+		string to = Redirect(url);
+		Task.Run(() => Fetch(to, postData, headers));
 	}
 
 	static string Redirect(string url)

@@ -6,27 +6,6 @@ using Xunit;
 // J6-J13 played by taps in the example's rooms, then the rules those jobs rest on.
 public class ChapterTests : Play
 {
-	const string Index = "Record0#EscapeGameController_EscapeGameControllerCurrentChapterIndex";
-	const string Items = "Record0#ItemController_ItemControllerItems";
-
-	// Continues a saved game in chapter `index` (tutorial seen) holding `items`, up to the end of the chapter's opening.
-	static void At(int index, params string[] items)
-	{
-		Played();
-		PlayerPrefs.SetInt("IsStartChapter", 1);
-		PlayerPrefs.SetInt(Index, index);
-		if (items.Length > 0) PlayerPrefs.SetString(Items, "[\"" + string.Join("\",\"", items) + "\"]");
-		Restart();
-	}
-
-	// The random scare after closing a panel is turned off: it would swallow the next tap.
-	static void Restart()
-	{
-		Start();
-		Singleton<GUIGroup>.Instance.TerrifyingRate = 0;
-		Do("tap Continue", "wait 6");
-	}
-
 	static GameObject Room(string path) => EscapeGameController.Instance.CurrentChapter.transform.Find(path).gameObject;
 	static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 	static string Tap(string name, int times) => Do(Enumerable.Repeat("tap " + name, times).ToArray());
@@ -49,7 +28,7 @@ public class ChapterTests : Play
 		Assert.False(Room("Box/Hit").activeSelf);
 		Assert.Contains("[audio] se_ghost", Do("tap Hide", "wait 3.5"));
 		Do("quit");
-		Restart();
+		Continue();
 		o = Do("show");
 		Assert.Contains("Box: BoxOpen [boxopen]", o);
 		Assert.Contains("Shadow [shadow]", o);
@@ -65,7 +44,7 @@ public class ChapterTests : Play
 		Assert.Contains("[audio] se_shock", Tap("Noise", 1));
 		Assert.True(Room("Noise/Eyes").activeSelf);
 		PlayerPrefs.SetInt(Index, 5);
-		Restart();
+		Continue();
 		Assert.DoesNotContain("panels: Map", Do("wait 1", "show"));
 		var o = Do("wait 1.5", "show");
 		Assert.Contains("panels: Map", o);
@@ -85,7 +64,7 @@ public class ChapterTests : Play
 		Do("tap Hide", "wait 0.5");
 		Assert.False(Room("Key").activeSelf);
 		Do("quit");
-		Restart();
+		Continue();
 		Assert.False(Room("Key").activeSelf);
 		Assert.Equal(new[] { "item_key" }, ItemController.Instance.Items);
 	}

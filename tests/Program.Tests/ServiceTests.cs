@@ -10,10 +10,8 @@ public class ServiceTests : Play
 {
 	static void InGame()
 	{
-		Played();
-		PlayerPrefs.SetInt("IsStartChapter", 1);
-		Start();
-		Do("tap Continue", "wait 7");
+		At(0);
+		Do("wait 1");
 	}
 
 	static PullBarPageController Bar => GUIGroup.Instance.Startup.transform.root.GetComponentsInChildren<PullBarPageController>(true).Single();
@@ -208,10 +206,8 @@ public class ServiceTests : Play
 	[Fact]
 	public void J23_chapters_purchases_and_charges_reach_TalkingData()
 	{
-		Played();
-		PlayerPrefs.SetInt("Record0#EscapeGameController_EscapeGameControllerCurrentChapterIndex", 3);
 		TalkingDataGA.Events.Clear();
-		InGame();
+		At(3);
 		Assert.Contains("OnBegin Chapter4", TalkingDataGA.Events);
 
 		PurchaseManager.Instance.OnPurchaseCompleted(PurchaseItems.coin11);
