@@ -176,7 +176,7 @@ public static class Program
 		}
 	}
 
-	// Each active object that shows a text or sprite: (parent path, name "text" [sprite] a=alpha).
+	// Each active object that shows a text or sprite: (parent path, name "text" [sprite] rgb=tint a=alpha).
 	static void Collect(Transform t, string parent, List<KeyValuePair<string, string>> lines)
 	{
 		if (!t.gameObject.activeInHierarchy) return;
@@ -186,7 +186,7 @@ public static class Program
 		var label = t.GetComponent<UILabel>();
 		if (label != null && !string.IsNullOrEmpty(label.text)) s += " \"" + Clip(label.text) + "\"" + Alpha(label.color);
 		var sprite = t.GetComponent<tk2dBaseSprite>();
-		if (sprite != null && !string.IsNullOrEmpty(sprite.SpriteName)) s += " [" + sprite.SpriteName + "]" + Alpha(sprite.color);
+		if (sprite != null && !string.IsNullOrEmpty(sprite.SpriteName)) s += " [" + sprite.SpriteName + "]" + Tint(sprite.color);
 		// Meshes show their texture (alpha from the material and vertex colours), strokes their points, lights their intensity.
 		var mesh = t.GetComponent<MeshRenderer>();
 		if (mesh != null && mesh.sharedMaterial.mainTexture != null)
@@ -210,6 +210,8 @@ public static class Program
 		s = s.Replace("\n", "\\n");
 		return s.Length > 70 ? s.Substring(0, 67) + "..." : s;
 	}
+
+	static string Tint(Color c) => (c.r < 1f || c.g < 1f || c.b < 1f ? " rgb=" + string.Join(",", new[] { c.r, c.g, c.b }.Select(v => v.ToString("0.00", CultureInfo.InvariantCulture))) : "") + Alpha(c);
 
 	static string Alpha(Color c) => c.a < 1f ? " a=" + c.a.ToString("0.00", CultureInfo.InvariantCulture) : "";
 	#endregion

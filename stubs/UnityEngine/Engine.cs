@@ -25,7 +25,7 @@ namespace UnityEngine
 			foreach (var g in all) { g.coreDestroyed = true; foreach (var c in g.comps) c.coreDestroyed = true; }
 			all.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
 			deferred = null; deferredSet = null;
-			Resources.Clear(); Time.Reset(); Input.Release();
+			Resources.Clear(); Time.Reset(); Input.Release(); Random.Reset();
 		}
 
 		public static void LoadScene(Action build)

@@ -239,7 +239,12 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random rng = new System.Random();
+		static System.Random rng = new System.Random();
+		// With UNITY_RANDOM_SEED set, each engine reset starts the same sequence again, so a run can be repeated.
+		internal static void Reset()
+		{
+			if (int.TryParse(Environment.GetEnvironmentVariable("UNITY_RANDOM_SEED"), out int seed)) rng = new System.Random(seed);
+		}
 		public static float value => (float)rng.NextDouble();
 		public static int Range(int min, int max) => min < max ? rng.Next(min, max) : min;
 		public static float Range(float min, float max) => min + (max - min) * (float)rng.NextDouble();

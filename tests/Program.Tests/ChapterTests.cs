@@ -150,7 +150,7 @@ public class ChapterTests : Play
 		Assert.Contains("Title \"It is too dark to go down.", Do("tap Stairs", "wait 3", "show"));
 		Assert.Equal(1, EscapeGameController.Instance.CurrentChapterIndex);
 		Do("tap Bag", "wait 0.5", "tap item_piece_m", "tap item_piece2_m", "tap Combine", "wait 1", "tap Hide", "wait 0.5");
-		Assert.Contains("UI: Fade [fade] a=0.40", Do("tap Stairs", "wait 0.2", "show"));
+		Assert.Contains("UI: Fade [fade] rgb=0.00,0.00,0.00 a=0.40", Do("tap Stairs", "wait 0.2", "show"));
 		Assert.Contains("chapter 2: Chapter3(Clone)", Do("wait 3", "show"));
 		Assert.Equal(new[] { "item_photo" }, ItemController.Instance.Items);
 		Assert.Equal(2, PlayerPrefs.GetInt(Index));
