@@ -1,26 +1,12 @@
 using UnityEngine;
 
 // ObjectExtends.ColorTo fills the fields after AddComponent.
-public class MaterialColorAnimator : MonoBehaviour
+public class MaterialColorAnimator : ColorAnimator
 {
 	public MeshRenderer Sprite;
-	public Color FromColor;
-	public Color ToColor;
-	public float time;
 
-	float elapsed;
-
-	void Start()
+	protected override void Apply(Color c)
 	{
-		Sprite.SetColor(FromColor);
-	}
-
-	void Update()
-	{
-		elapsed += Time.deltaTime;
-		float t = time > 0f ? Mathf.Clamp(elapsed / time, 0f, 1f) : 1f;
-		Sprite.SetColor(Color.Lerp(FromColor, ToColor, t));
-		if (t >= 1f)
-			Destroy(this);
+		Sprite.SetColor(c);
 	}
 }

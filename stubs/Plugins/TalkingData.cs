@@ -38,7 +38,6 @@ public static class TDGAMission
 {
 	public static void OnBegin(string missionId) => TalkingDataGA.Track("OnBegin", missionId);
 	public static void OnCompleted(string missionId) => TalkingDataGA.Track("OnCompleted", missionId);
-	public static void OnFailed(string missionId, string cause) => TalkingDataGA.Track("OnFailed", missionId, cause);
 }
 
 public static class TDGAVirtualCurrency

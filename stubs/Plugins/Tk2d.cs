@@ -30,5 +30,4 @@ public class tk2dTextMesh : MonoBehaviour
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
 	public tk2dFontData font;
-	public void Commit() { }
 }

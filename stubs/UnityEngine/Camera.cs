@@ -11,7 +11,6 @@ namespace UnityEngine
 		public RenderTexture targetTexture;
 		float mAspect = -1;
 		public float aspect { get => mAspect > 0 ? mAspect : (float)W / H; set => mAspect = value; }
-		public void ResetAspect() => mAspect = -1;
 		public void Render() { }
 		static int W => Screen.width > 0 ? Screen.width : 1;
 		static int H => Screen.height > 0 ? Screen.height : 1;

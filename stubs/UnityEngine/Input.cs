@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
@@ -18,7 +17,6 @@ namespace UnityEngine
 		internal static void Advance(float dt)
 		{
 			realtimeSinceStartup += dt;
-			unscaledTime += dt;
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
@@ -27,7 +25,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0;
+			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0;
 			frameCount = 0;
 			timeScale = 1;
 		}
@@ -38,9 +36,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input

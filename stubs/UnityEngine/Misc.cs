@@ -8,9 +8,7 @@ namespace UnityEngine;
 public static class Debug
 {
 	public static void Log(object message) => Console.Out.WriteLine(message ?? "Null");
-	public static void LogWarning(object message) => Console.Out.WriteLine("WARNING: " + (message ?? "Null"));
 	public static void LogError(object message) => Console.Out.WriteLine("ERROR: " + (message ?? "Null"));
-	public static void LogException(Exception exception) => Console.Out.WriteLine("ERROR: " + exception);
 }
 
 public enum SystemLanguage
@@ -26,7 +24,6 @@ public static class Application
 	public static bool QuitRequested;
 	static SystemLanguage? language;
 	public static bool isPlaying => true;
-	public static string dataPath => AppContext.BaseDirectory;
 	public static string persistentDataPath => Directory.CreateDirectory(Path.GetFullPath("persistent")).FullName;
 	// Settable so the host can pick the language; the default comes from UNITY_LANGUAGE.
 	public static SystemLanguage systemLanguage
@@ -83,19 +80,14 @@ public class Animation : Behaviour
 {
 	// A clip plays for its length in scaled time; its curves are not sampled (the host sets what they would drive).
 	public AnimationClip clip;
-	Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 	float end = -1;
 	public bool isPlaying => Time.time < end;
-	public void AddClip(AnimationClip clip, string newName) => clips[newName] = clip;
-	public bool Play() => Play(clip);
-	public bool Play(string animation) => Play(clips.TryGetValue(animation, out var c) ? c : null);
-	bool Play(AnimationClip c)
+	public bool Play()
 	{
-		if (c == null) return false;
-		end = Time.time + c.length;
+		if (clip == null) return false;
+		end = Time.time + clip.length;
 		return true;
 	}
-	public void Stop() => end = -1;
 }
 
 public class Animator : Behaviour

@@ -80,7 +80,6 @@ namespace UnityEngine
 		public void Invoke(string method, float time) => Engine.invokes.Add((this, method, Time.time + time));
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.m == this);
 		public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.m == this && i.name == method);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public sealed class GameObject : Object

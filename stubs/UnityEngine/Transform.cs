@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Vector3 position { get => p is null ? lp : p.TransformPoint(lp); set => lp = p is null ? value : p.InverseTransformPoint(value); }
@@ -31,8 +30,6 @@ namespace UnityEngine
 			if (p is not null) v = p.InverseTransformPoint(v);
 			return Div(Quaternion.Inverse(lr) * (v - lp), ls);
 		}
-		public Vector3 TransformDirection(Vector3 v) => rotation * v;
-		public void Translate(Vector3 v) => position += rotation * v;
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(Div(a.x, b.x), Div(a.y, b.y), Div(a.z, b.z));
 
