@@ -8,13 +8,11 @@ public static partial class Scene
 {
 	static partial void BuildGames(GUIGroup gui, EscapeGameController escape)
 	{
-		var games = new List<InputMonoBehaviour>();
-
-		var puzzle = escape.PuzzleGame = Puzzle(Game("PuzzleGame", games), "PuzzleGame");
+		var puzzle = escape.PuzzleGame = Puzzle(Game("PuzzleGame"), "PuzzleGame");
 		// Its wrong moves show the Game panel's unlock button and hint, as inside that panel.
 		puzzle.Parent = gui.Game;
 
-		var lights = escape.LightGame = Game("LightGame", games).AddComponent<LightGameController>();
+		var lights = escape.LightGame = Game("LightGame").AddComponent<LightGameController>();
 		lights.GameCamera = UICamera;
 		var light = Engine.Prefab("LightItem");
 		light.layer = UILayer;
@@ -24,7 +22,7 @@ public static partial class Scene
 		li.Off = Sprite("Off", light.transform, 0, 0, "light_off");
 
 		// Spot the differences: Answers are the spots; the picture itself is no answer.
-		var match = escape.MatchGame = Game("MatchGame", games).AddComponent<MatchController>();
+		var match = escape.MatchGame = Game("MatchGame").AddComponent<MatchController>();
 		match.GameCamera = UICamera;
 		var pic = Piece("MatchItem", "match_picture");
 		Box(pic, 600, 400);
@@ -32,14 +30,14 @@ public static partial class Scene
 		mi.Answers = new List<GameObject>();
 		for (int i = 0; i < 3; i++) mi.Answers.Add(Box(Obj("Spot" + (i + 1), pic.transform, -200 + 200 * i, 100 - 100 * i, -1), 60, 60).gameObject);
 
-		var password = escape.PasswordGame = Game("PasswordGame", games).AddComponent<PasswordController>();
+		var password = escape.PasswordGame = Game("PasswordGame").AddComponent<PasswordController>();
 		password.PasswordItemPrefab = Piece("PasswordItem", "password_pad");
 		password.PasswordItemPrefab.AddComponent<PasswordItem>();
 		Text(Obj("Text", password.PasswordItemPrefab.transform, 0, 150), "password");
 
 		// Drag the key to the target. The gate moves up and down across the way; touching its door (on an arm
 		// left of it) stops it, and touching the moving gate starts over.
-		var lockGame = escape.LockGame = Game("LockGame", games).AddComponent<LockController>();
+		var lockGame = escape.LockGame = Game("LockGame").AddComponent<LockController>();
 		lockGame.GameCamera = UICamera;
 		var item = lockGame.LockItemPrefab = Engine.Prefab("LockItem");
 		item.layer = UILayer;
@@ -53,12 +51,9 @@ public static partial class Scene
 		ob.MoveMotions = new[] { new MoveMotion { Force = Vector3.up * 150, Time = 1.5f }, new MoveMotion { Force = Vector3.down * 150, Time = 1.5f } };
 		Box(Obj("Obstacle", gate.transform), 40, 200);
 		Box(Sprite("Door", Obj("Arm", gate.transform, -60).transform, 0, 0, "lock_door").gameObject, 30, 30);
-
-		var input = Engine.Objects.Select(o => o.GetComponent<InputManager>()).First(i => i != null);
-		input.InputHandlers = input.InputHandlers.Concat(games).ToArray();
 	}
 
-	static GameObject Game(string name, List<InputMonoBehaviour> games)
+	static GameObject Game(string name)
 	{
 		var go = Obj(name, UIRoot, 0, 0, -140);
 		// No Foreground: the launchers show it by activation alone, so a fade-out would leave it transparent.
@@ -68,7 +63,7 @@ public static partial class Scene
 		go.AddComponent<Button>().Method = "Hide";
 		Sprite(go, "btn_close");
 		Text(go, "Hide");
-		games.Add(p);
+		handlers.Add(p);
 		return Hidden(go);
 	}
 

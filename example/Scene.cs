@@ -31,7 +31,6 @@ public static partial class Scene
 			var gui = BuildUI();
 			display.GUIGroup = gui;
 			display.Statup = gui.Startup;
-			gm.Input.InputHandlers = handlers.ToArray();
 
 			var escape = Obj("EscapeGame").AddComponent<EscapeGameController>();
 			var items = Obj("Items").AddComponent<ItemController>();
@@ -55,6 +54,7 @@ public static partial class Scene
 			Chapters.Build();
 			BuildGames(gui, escape);
 			BuildServices(gui);
+			gm.Input.InputHandlers = handlers.ToArray();
 		});
 	}
 

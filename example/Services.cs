@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 
 // The ranking list and the more-apps pull bar, reached from the title menu.
@@ -18,8 +17,7 @@ public static partial class Scene
 		var bar = Obj("PullBar", UIRoot, 0, 0, -560).AddComponent<PullBarPanel>();
 		bar.Foreground = bar.gameObject;
 		bar.GUICamera = UICamera;
-		var input = Engine.Objects.Select(o => o.GetComponent<InputManager>()).First(i => i != null);
-		input.InputHandlers = new InputMonoBehaviour[] { bar }.Concat(input.InputHandlers).ToArray();
+		handlers.Insert(0, bar);
 		var toggle = Btn<ToggleButton>("MoreApps", content, 300, -120, "SetFocus", true, 200, 60);
 		toggle.Receiver = toggle.gameObject;
 		toggle.gameObject.AddComponent<PageButton>().FocusIcon = bar.gameObject;
