@@ -5,8 +5,6 @@ using Xunit;
 // J1-J5: the title screen, starting and leaving the game, and what survives a new start.
 public class TitleTests : Play
 {
-	const string ChapterKey = "Record0#EscapeGameController_EscapeGameControllerCurrentChapterIndex";
-
 	// A new process on the same prefs file.
 	static void Restart()
 	{
@@ -68,20 +66,20 @@ public class TitleTests : Play
 		Played();
 		PlayerPrefs.SetInt("ACHIEVEMENT_ID_03", 1);
 		PlayerPrefs.SetInt("IsGameAllUnlock", 1);
-		PlayerPrefs.SetInt(ChapterKey, 3);
+		PlayerPrefs.SetInt(Index, 3);
 		PlayerPrefs.SetInt("IsStartChapter", 1);
 		Start();
 		ItemController.Instance.Coin.Value = 7;
 		ItemController.Instance.AddItem("item_bar");
 		Do("tap NewGame", "wait 0.5", "tap No", "wait 1.5");
-		Assert.Equal(3, PlayerPrefs.GetInt(ChapterKey));
+		Assert.Equal(3, PlayerPrefs.GetInt(Index));
 		Assert.Equal(1, PlayerPrefs.GetInt("GamePlayFlag"));
 		Assert.Equal(new[] { "item_bar" }, ItemController.Instance.Items);
 
 		Do("tap NewGame", "wait 0.5", "tap Yes", "wait 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("ACHIEVEMENT_ID_03"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsGameAllUnlock"));
-		foreach (var k in new[] { ChapterKey, "GamePlayFlag", "IsStartChapter" })
+		foreach (var k in new[] { Index, "GamePlayFlag", "IsStartChapter" })
 			Assert.False(PlayerPrefs.HasKey(k), k);
 		Assert.Empty(ItemController.Instance.Items);
 		Assert.Equal(0, ItemController.Instance.Coin.Value);
