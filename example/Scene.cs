@@ -22,7 +22,12 @@ public static partial class Scene
 
 			var gm = Obj("GameManager").AddComponent<GameManager>();
 			gm.sound = Obj("Sound", gm.transform).AddComponent<SoundManager>();
+			gm.sound.SE = gm.sound.gameObject.AddComponent<AudioSource>();
+			gm.sound.BGM = gm.sound.gameObject.AddComponent<AudioSource>();
+			gm.sound.BGM.loop = true;
 			gm.localize = Obj("Localize", gm.transform).AddComponent<LocalizeManager>();
+			// Font size 0 keeps the labels' own size.
+			gm.localize.Packages = new[] { new LanguagePackage { Language = SystemLanguage.English, Font = new FontPackage() } };
 			gm.Input = Obj("Input", gm.transform).AddComponent<InputManager>();
 			gm.service = Obj("Service", gm.transform).AddComponent<ServiceManager>();
 			var display = gm.display = Obj("Display", gm.transform).AddComponent<DisplayManager>();
@@ -285,7 +290,9 @@ public static partial class Scene
 		var item = Engine.Prefab("HintItem");
 		item.layer = UILayer;
 		Box(item, 600, 80);
-		item.AddComponent<Button>().Method = "ShowDetail";
+		var row = item.AddComponent<Button>();
+		row.Receiver = item;
+		row.Method = "ShowDetail";
 		Sprite(item, "hint_item");
 		h.HintItemPrefab = item.AddComponent<HintItem>();
 		h.HintItemPrefab.Title = item.AddComponent<tk2dTextMesh>();
@@ -370,7 +377,10 @@ public static partial class Scene
 		var rooms = new[] { "Genkan", "ChildrenRoom", "Living", "Bathroom" };
 		m.Rooms = new tk2dBaseSprite[rooms.Length];
 		for (int i = 0; i < rooms.Length; i++)
+		{
 			m.Rooms[i] = Btn(rooms[i], t, -300 + 200 * i, 50, null, true, 180, 150, "room_" + rooms[i].ToLower()).GetComponent<tk2dBaseSprite>();
+			m.Rooms[i].gameObject.AddComponent<MapRoom>();
+		}
 		Btn("Doors", t, 0, -150, null, true, 180, 100, "room_doors");
 		Btn("Hide", t, 420, 250);
 	}

@@ -4,10 +4,4 @@ using UnityEngine;
 public class ChapterCamera : MonoBehaviour
 {
 	public Camera GameCamera;
-
-	void Awake()
-	{
-		if (GameCamera == null)
-			GameCamera = GetComponent<Camera>();
-	}
 }

@@ -9,12 +9,7 @@ public class Flashlight : MonoBehaviour
 	public void SuperOn()
 	{
 		gameObject.SetActive(true);
-		if (Torch == null)
-			Torch = GetComponent<Light>();
-		if (Torch != null)
-		{
-			Torch.enabled = true;
-			Torch.intensity = SuperIntensity;
-		}
+		Torch.enabled = true;
+		Torch.intensity = SuperIntensity;
 	}
 }

@@ -12,15 +12,6 @@ public class HintItem : MonoBehaviour
 		this.data = data;
 		if (Title != null)
 			Title.text = Localize.Format(data.Key + "_title");
-		// Without a receiver the click would go to the hint panel.
-		foreach (Button button in GetComponentsInChildren<Button>(true))
-		{
-			if (button.Receiver == null)
-			{
-				button.Receiver = gameObject;
-				button.Method = "ShowDetail";
-			}
-		}
 	}
 
 	void ShowDetail()

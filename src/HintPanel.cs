@@ -27,6 +27,7 @@ public class HintPanel : Panel
 	protected override void OnPanelShowing ()
 	{
 		base.OnPanelShowing ();
+		CoinLabel.text = "x" + ItemController.Instance.Coin.Value.ToString();
 
 		HintParent.Clear();
 

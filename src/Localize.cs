@@ -29,7 +29,6 @@ public static class Localize
 		if (key == null || !table.TryGetValue (key, out texts) || texts == null
 			|| !texts.TryGetValue (Application.systemLanguage.ToString (), out text) && !texts.TryGetValue ("English", out text) || text == null)
 			return key;
-		text = text.Replace ("\\n", "\n");
 		return args != null && args.Length > 0 ? string.Format (text, args) : text;
 	}
 }

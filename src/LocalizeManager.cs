@@ -16,14 +16,8 @@ public class LocalizeManager : Singleton<LocalizeManager>
 
 	LanguagePackage Pick ()
 	{
-		var list = Packages ?? new LanguagePackage[0];
-		var p = Array.Find (list, x => x != null && x.Language == Application.systemLanguage)
-			?? Array.Find (list, x => x != null && x.Language == SystemLanguage.English)
-			?? new LanguagePackage { Language = SystemLanguage.English };
-		// Size 0 keeps the labels' own size.
-		if (p.Font == null)
-			p.Font = new FontPackage ();
-		return p;
+		return Array.Find (Packages, x => x.Language == Application.systemLanguage)
+			?? Array.Find (Packages, x => x.Language == SystemLanguage.English);
 	}
 }
 

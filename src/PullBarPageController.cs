@@ -39,6 +39,7 @@ public class PullBarPageController : MonoBehaviour
 	{
 		Service.RequestApps( pages =>
 		{
+			if( pages == null ) return;
 			// Page keys from the server may skip numbers, so only the count is kept and pages are
 			// laid out by sorted order.
 			PageCount = pages.Count;

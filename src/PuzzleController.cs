@@ -77,6 +77,14 @@ public class PuzzleController : EscapeSmallGame
         }
     }
 
+    public override void Unlock()
+    {
+        UserData = Answer.ToList();
+        SaveGame();
+        CreateMatrix();
+        CheckCompleted();
+    }
+
     public override void SaveGame()
     {
         // Writes the same comma format that LoadGame parses.

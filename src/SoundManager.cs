@@ -8,15 +8,6 @@ public class SoundManager : MonoBehaviour
 
 	Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip> ();
 
-	void Awake ()
-	{
-		if (SE == null)
-			SE = gameObject.AddComponent<AudioSource> ();
-		if (BGM == null)
-			BGM = gameObject.AddComponent<AudioSource> ();
-		BGM.loop = true;
-	}
-
 	public bool IsSEEnabled
 	{
 		get { return Persistence.SystemSettings.IsEnableSound; }

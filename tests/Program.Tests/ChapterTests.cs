@@ -166,13 +166,15 @@ public class ChapterTests : Play
 		At(6);
 		var map = Singleton<GUIGroup>.Instance.Map;
 		Assert.Contains("panels: Map", Do("tap Map", "wait 0.5", "show"));
-		Assert.Equal(Color.red, map.Rooms[0].color);
+		// The current room pulses from red towards dark red.
+		Assert.True(map.Rooms[0].color.r is > 0.63f and < 1f && map.Rooms[0].color.g == 0);
 		Assert.Equal(new Color(1, 1, 0, 1), map.Rooms[3].color);
 		var o = Do("tap Bathroom", "wait 3", "show");
 		Assert.Contains("[audio] se_ashioto", o);
 		Assert.Contains("chapter 9: Chapter10(Clone)", o);
 		Assert.Equal(9, PlayerPrefs.GetInt(Index));
-		Assert.Contains("chapter 5: Chapter6(Clone)", Do("wait 5", "tap Map", "wait 0.5", "tap Doors", "wait 3", "show"));
+		foreach (var (room, title) in new[] { ("Doors", "The doors"), ("Genkan", "The entrance"), ("ChildrenRoom", "The children's room"), ("Living", "The living room"), ("Bathroom", "The bathroom") })
+			Assert.Contains("Title \"" + title + "\"", Do("wait 5", "tap Map", "wait 0.5", "tap " + room, "wait 2.5", "show"));
 	}
 
 	[Fact]

@@ -26,6 +26,11 @@ public class GameTests : Play
 		Assert.True(At(Tile(10), 3, 3));
 		Do("tap Hide", "wait 0.6");
 		Assert.Equal("1,14,5,3,0,2,9,6,8,11,12,7,13,4,15,10", PlayerPrefs.GetString("S2Puzzle"));
+		ItemController.Instance.Coin.Value = 5;
+		o = Do("tap PuzzleBox", "wait 0.6", "tap Unlock", "wait 0.5", "tap Yes", "wait 0.6", "show");
+		Assert.Contains("Small Game Clear", o);
+		Assert.True(Enumerable.Range(0, 15).All(n => At(Tile(n), n / 4, n % 4)));
+		Assert.Equal(Solved, PlayerPrefs.GetString("S2Puzzle"));
 	}
 
 	[Fact]

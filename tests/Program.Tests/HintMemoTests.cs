@@ -10,7 +10,9 @@ public class HintMemoTests : Play
 	public void J14_the_chapter_hints_are_listed_a_row_opens_its_text_and_Shop_opens_the_coin_shop()
 	{
 		At(0);
+		ItemController.Instance.Coin.Value = 5;
 		var o = Do("tap Hint", "wait 0.5", "show");
+		Assert.Contains("CoinLabel \"x5\"", o);
 		Assert.Contains("UI/Hint/List: HintItem(Clone) \"Look around\" [hint_item], HintItem(Clone) \"Using items\" [hint_item]", o);
 		Assert.DoesNotContain("The torn photo", o);
 		o = Do("tap Using items", "wait 0.5", "show");

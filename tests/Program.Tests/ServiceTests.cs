@@ -168,7 +168,7 @@ public class ServiceTests : Play
 			new PullBarService().RequestApps(calls.Add);
 			Do("wait 0.5");
 			Assert.Equal(new Dictionary<int, List<PullBarService.Element>>[] { null }, calls);
-			Do("tap MoreApps", "wait 0.5", "tap CreatePages", "wait 0.5");
+			Assert.DoesNotContain("Exception", Do("tap MoreApps", "wait 0.5", "tap CreatePages", "wait 0.5"));
 			Assert.Equal(0, Bar.PageParent.childCount);
 
 			File.WriteAllText(reply, "#");
