@@ -30,6 +30,10 @@ public static partial class Scene
 			gm.localize.Packages = new[] { new LanguagePackage { Language = SystemLanguage.English, Font = new FontPackage() } };
 			gm.Input = Obj("Input", gm.transform).AddComponent<InputManager>();
 			gm.service = Obj("Service", gm.transform).AddComponent<ServiceManager>();
+			gm.service.GooglePlus = new GooglePlayService();
+			gm.service.GameCenter = new GameCenterService();
+			gm.service.Facbook = new FacebookService();
+			gm.service.Ranking = new RankingService();
 			var display = gm.display = Obj("Display", gm.transform).AddComponent<DisplayManager>();
 			display.UICamera = UICamera;
 

@@ -7,16 +7,4 @@ public class ServiceManager : MonoBehaviour
 	public GameCenterService GameCenter;
 	public FacebookService Facbook;
 	public RankingService Ranking;
-
-	void Awake ()
-	{
-		if (GooglePlus == null)
-			GooglePlus = new GooglePlayService ();
-		if (GameCenter == null)
-			GameCenter = new GameCenterService ();
-		if (Facbook == null)
-			Facbook = new FacebookService ();
-		if (Ranking == null)
-			Ranking = new RankingService ();
-	}
 }

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
-public enum AccountType { ANONYMOUS, REGISTERED }
+public enum AccountType { ANONYMOUS }
 
 public static class TalkingDataGA
 {

@@ -11,10 +11,9 @@ public class tk2dFont : MonoBehaviour { }
 public class tk2dBaseSprite : MonoBehaviour
 {
 	public Color color = Color.white;
-	public tk2dSpriteCollectionData Collection;
 	public string SpriteName;
 	public bool SetSprite(string name) { SpriteName = name; return true; }
-	public bool SetSprite(tk2dSpriteCollectionData collection, string name) { Collection = collection; return SetSprite(name); }
+	public bool SetSprite(tk2dSpriteCollectionData collection, string name) { return SetSprite(name); }
 }
 
 public class tk2dSprite : tk2dBaseSprite { }

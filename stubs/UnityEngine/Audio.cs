@@ -5,13 +5,12 @@ namespace UnityEngine;
 
 public class AudioClip : Object
 {
-	public float length => 0f;
 }
 
 public class AudioSource : Behaviour
 {
 	public AudioClip clip;
-	public bool loop, mute, playOnAwake = true;
+	public bool loop, playOnAwake = true;
 	public float volume = 1f;
 	[NonSerialized] bool playing, on;
 	public bool isPlaying => playing;

@@ -190,7 +190,7 @@ namespace UnityEngine
 				Debug.LogError($"Coroutine couldn't be started because the game object '{m.name}' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = m, method = method, root = e };
+			var c = new Coroutine { owner = m, method = method };
 			c.stack.Push(e);
 			coroutines.Add(c);
 			Step(c);

@@ -92,7 +92,6 @@ public class Animation : Behaviour
 
 public class Animator : Behaviour
 {
-	public float speed = 1f;
 }
 
 public class Event
@@ -109,6 +108,5 @@ public static class GUI
 
 public static class Gizmos
 {
-	public static Color color;
 	public static void DrawSphere(Vector3 center, float radius) { }
 }

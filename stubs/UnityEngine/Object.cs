@@ -32,22 +32,16 @@ namespace UnityEngine
 		public Transform transform => gameObject?.transform;
 		public override string name { get => gameObject?.name; set => gameObject.name = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string method) => gameObject.SendMessage(method);
 		public void SendMessage(string method, object value) => gameObject.SendMessage(method, value);
-		public void SendMessage(string method, object value, SendMessageOptions options) => gameObject.SendMessage(method, value, options);
-		public void SendMessage(string method, SendMessageOptions options) => gameObject.SendMessage(method, options);
 		public Collider collider => GetComponent<Collider>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Animation animation => GetComponent<Animation>();
 		public Light light => GetComponent<Light>();
-		public Camera camera => GetComponent<Camera>();
 	}
 
 	public class Behaviour : Component
@@ -74,12 +68,8 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, e, method);
 		}
 		public void StopCoroutine(string method) => Engine.StopCoroutines(this, c => c.method == method);
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 		public void Invoke(string method, float time) => Engine.invokes.Add((this, method, Time.time + time));
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.m == this);
-		public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.m == this && i.name == method);
 	}
 
 	public sealed class GameObject : Object
@@ -120,9 +110,7 @@ namespace UnityEngine
 			foreach (var c in comps) if (c is T t) l.Add(t);
 			return l.ToArray();
 		}
-		public Component[] GetComponents(Type type) => comps.FindAll(type.IsInstanceOfType).ToArray();
 		public T GetComponentInChildren<T>() { var a = GetComponentsInChildren<T>(false); return a.Length > 0 ? a[0] : default; }
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			var l = new List<T>();
@@ -155,13 +143,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-		public static ScriptableObject CreateInstance(Type type)
-		{
-			var o = New(type);
-			Engine.Call(o, "OnEnable", false, null, true, out _);
-			return o;
-		}
 		internal static ScriptableObject New(Type type)
 		{
 			var o = (ScriptableObject)Serial.Create(type);
@@ -174,7 +155,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text; name = ""; }
 		public override string ToString() => text;
@@ -185,7 +165,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string method;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float until;
@@ -205,14 +184,8 @@ namespace UnityEngine
 	{
 		internal readonly Type[] types;
 		public RequireComponent(Type requiredComponent) { types = new[] { requiredComponent }; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { types = new[] { requiredComponent, requiredComponent2 }; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { types = new[] { requiredComponent, requiredComponent2, requiredComponent3 }; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }

@@ -18,21 +18,16 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform => collider?.transform;
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 	}
 
 	public class Collision
 	{
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public Collider collider;
-		public GameObject gameObject => collider?.gameObject;
-		public Transform transform => collider?.transform;
 	}
 
 	public class Collider : Component
@@ -76,9 +71,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = -1;
+		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = ~IgnoreRaycastLayer;
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default;

@@ -10,7 +10,6 @@ namespace UnityEngine;
 
 public class Renderer : Component
 {
-	public bool enabled = true;
 	[SerializeField] Material shared;
 	[NonSerialized] bool own;
 	public Material sharedMaterial { get => shared ??= new Material(); set { shared = value; own = false; } }
@@ -64,9 +63,7 @@ public class Mesh : Object
 {
 	public Vector3[] vertices = new Vector3[0];
 	public Color[] colors = new Color[0];
-	public int[] triangles = new int[0];
-	public Vector2[] uv = new Vector2[0];
-	internal Mesh Copy() => new Mesh { name = name + " Instance", vertices = (Vector3[])vertices.Clone(), colors = (Color[])colors.Clone(), triangles = (int[])triangles.Clone(), uv = (Vector2[])uv.Clone() };
+	internal Mesh Copy() => new Mesh { name = name + " Instance", vertices = (Vector3[])vertices.Clone(), colors = (Color[])colors.Clone() };
 }
 
 public class MeshFilter : Component
@@ -91,16 +88,15 @@ public class TextMesh : Component
 {
 	public string text = "";
 	public Font font;
-	public Color color = Color.white;
 }
 
 public class Light : Behaviour
 {
-	public float intensity = 1f, range = 10f;
+	public float intensity = 1f;
 	public Color color = Color.white;
 }
 
-public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
 
 public class Texture : Object
 {
@@ -110,8 +106,7 @@ public class Texture : Object
 public class RenderTexture : Texture
 {
 	public static RenderTexture active;
-	public int depth;
-	public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+	public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 }
 
 public class Texture2D : Texture
@@ -147,7 +142,6 @@ public class Texture2D : Texture
 	}
 
 	public void Apply() { }
-	public void Apply(bool updateMipmaps) { }
 
 	// Nothing is rendered, so the screen (or RenderTexture.active) reads as transparent black.
 	public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)

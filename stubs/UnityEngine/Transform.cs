@@ -34,7 +34,6 @@ namespace UnityEngine
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(Div(a.x, b.x), Div(a.y, b.y), Div(a.z, b.z));
 
 		public Transform parent { get => p; set => SetParent(value, true); }
-		public void SetParent(Transform parent) => SetParent(parent, true);
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			if (ReferenceEquals(parent, p)) return;

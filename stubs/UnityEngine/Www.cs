@@ -122,6 +122,5 @@ public class WWWForm
 {
 	readonly List<string> fields = new List<string>();
 	public void AddField(string fieldName, string value) => fields.Add(WebUtility.UrlEncode(fieldName) + "=" + WebUtility.UrlEncode(value));
-	public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
 	public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields));
 }

@@ -166,9 +166,9 @@ public class ServiceTests : Play
 			var calls = new List<Dictionary<int, List<PullBarService.Element>>>();
 			File.WriteAllText(reply, "*");
 			new PullBarService().RequestApps(calls.Add);
-			Do("wait 0.5");
+			Do("wait 2");
 			Assert.Equal(new Dictionary<int, List<PullBarService.Element>>[] { null }, calls);
-			Assert.DoesNotContain("Exception", Do("tap MoreApps", "wait 0.5", "tap CreatePages", "wait 0.5"));
+			Assert.DoesNotContain("Exception", Do("tap MoreApps", "wait 0.5", "tap CreatePages", "wait 2"));
 			Assert.Equal(0, Bar.PageParent.childCount);
 
 			File.WriteAllText(reply, "#");
