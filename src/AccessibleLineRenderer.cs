@@ -58,10 +58,10 @@ public class AccessibleLineRenderer : MonoBehaviour
             Vector3 cursor = Camera.main.ScreenToWorldPoint((Vector3)Event.current.mousePosition);
             // The y axis is flipped because GUI coordinates count downward from the top.
             cursor.y *= -1;
-            if( Vector2.Distance((Vector2)lastPosition, (Vector2)cursor) > PointSpace)
+            // SetPosition stores the point relative to the transform in both the list and the
+            // renderer, so the cursor is measured relative to the transform too.
+            if( Vector2.Distance((Vector2)lastPosition, (Vector2)(cursor - transform.position)) > PointSpace)
             {
-                // The list keeps the world cursor position, but the renderer receives the position
-                // relative to the transform.
                 Positions.Add (cursor);
                 SetPosition(Positions.Count - 1, new Vector3(cursor.x - transform.position.x, cursor.y - transform.position.y, 0));
             }

@@ -19,7 +19,7 @@ public class BinnryFactory
 		try
 		{
 			binFormatter.Serialize(memStream, serializeObj);
-			result = Convert.ToBase64String(memStream.GetBuffer());
+			result = Convert.ToBase64String(memStream.ToArray());
 		}
 		catch (System.Runtime.Serialization.SerializationException ex)
 		{

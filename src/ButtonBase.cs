@@ -13,13 +13,17 @@ public abstract class ButtonBase: Control {
 
 	public GameObject Tag;
 
+	[System.NonSerialized]
+	public bool IsColliderGrown;
+
 	void Awake() {
 		Image = GetComponent<tk2dSprite>();
 	}
 
 	#region MonoBehaviour
 	/// <summary>
-	/// Resets the normal look with user false, so the collider size is not touched.
+	/// Resets the normal look with user false; the collider shrinks back only if a missed release
+	/// left it grown.
 	/// </summary>
 	void OnEnable() {
 		if( Style != null ) {

@@ -93,12 +93,11 @@ public class ButtonStyle: ScriptableObject {
 				}
 			}
 
-			// After an instant change, localScale here is the new scale. After a tween starts, it
-			// is still the old one. Each press and release changes the size by 10, so presses and
-			// releases must pair up or the collider drifts.
-			if(user){
+			// The collider grows by 10 while the button shows pressed and shrinks back once it shows
+			// normal, also when OnEnable resets a button whose release was missed.
+			if(pressed != button.IsColliderGrown){
 				var boxColSize = ( ( BoxCollider )button.transform.collider ).size;
-				if(button.transform.localScale == Vector3.one){
+				if(!pressed){
 					boxColSize.x-=10;
 					boxColSize.y-=10;
 				}else{
@@ -106,6 +105,7 @@ public class ButtonStyle: ScriptableObject {
 					boxColSize.y+=10;
 				}
 				( ( BoxCollider )button.transform.collider ).size = boxColSize;
+				button.IsColliderGrown = pressed;
 			}
 
 		}

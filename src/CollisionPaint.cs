@@ -35,6 +35,7 @@ public class CollisionPaint : MonoBehaviour {
 
 	private void FixedUpdate() {
 		if (lastTime + waitTime < Time.time) {
+			Destroy(generatedTexture);
 			generatedTexture = GenerateParabola();
 			currentMaterial.SetTexture("_MainTex", generatedTexture);
 			lastTime = Time.time;
@@ -43,8 +44,8 @@ public class CollisionPaint : MonoBehaviour {
 
 	Texture2D StartGenerateParabola() {
 		Texture2D texture = new Texture2D(textureWidthHeight * reso, textureWidthHeight * reso);
-		for (int i = 0; i < textureWidthHeight; i++) {
-			for (int j = 0; j < textureWidthHeight; j++) {
+		for (int i = 0; i < textureWidthHeight * reso; i++) {
+			for (int j = 0; j < textureWidthHeight * reso; j++) {
 				texture.SetPixel(i, j, Color.white);
 			}
 		}

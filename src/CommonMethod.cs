@@ -64,13 +64,14 @@ class CommonMethod
 	internal static string GetURLParameter(string url, string key)
 	{
 		string parameter = string.Empty;
+		if (!url.Contains("?")) return parameter;
 		string query = url.Split('?')[1];
 		foreach (string split in query.Split('&'))
 		{
 			string[] p = split.Split('=');
 			if (p[0] == key)
 			{
-				parameter = p[1];
+				parameter = p.Length > 1 ? p[1] : string.Empty;
 				break;
 			}
 		}
@@ -85,11 +86,13 @@ class CommonMethod
 	internal static Dictionary<string,string > GetURLParameter(string url)
 	{
 		Dictionary<string,string> parameter = new Dictionary<string, string>();
+		if (!url.Contains("?")) return parameter;
 		string query = url.Split('?')[1];
 		foreach (string split in query.Split('&'))
 		{
 			string[] p = split.Split('=');
-			parameter.Add( p[0] , p[1] );
+			// The first of a repeated key wins, as in GetURLParameter(url, key).
+			if (!parameter.ContainsKey(p[0])) parameter.Add( p[0] , p.Length > 1 ? p[1] : string.Empty );
 		}
 		return parameter;
 	}

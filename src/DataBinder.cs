@@ -60,6 +60,17 @@ public abstract class DataBinder : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Stops listening to the source, which may outlive this binder.
+	/// </summary>
+	private void OnDestroy()
+	{
+		if (instanced)
+		{
+			Source.PropertyChanged -= HandleSourcePropertyChanged;
+		}
+	}
+
+	/// <summary>
 	/// PropertyChanged
 	/// </summary>
 	/// <param name="sender">Sender.</param>

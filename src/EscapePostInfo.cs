@@ -73,9 +73,10 @@ public class EscapePostInfo : EscapeInformation {
 		if (Completed || !CanShowFace) {
 			base.OnClosed();
 			Hidden.SetActive(false);
-			// Also calls CompletedByContent directly, even though base.OnClosed may already have
-			// called it.
-			Owner.CompletedByContent();
+			// Completes the owner only if neither base.OnClosed nor the owner itself already did.
+			if (Owner != null && !Owner.IsCompleted) {
+				Owner.CompletedByContent();
+			}
 		}
 	}
 }

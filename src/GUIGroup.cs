@@ -107,9 +107,8 @@ public class GUIGroup : Singleton<GUIGroup>
 
     IEnumerator StartFadeOut(System.Action callback)
     {
-        // WaitForSeconds uses scaled time, so a zero time scale stalls the hold even though the
-        // tweens ignore it.
-        yield return new WaitForSeconds(1f);
+        // The hold ignores the time scale, as the tweens do, so it also ends while time is stopped.
+        yield return StartCoroutine(CommonMethod.WaitForSecondsIgnoreTimeScale(1f));
 
         FadeSprite.color = Color.black;
         FadeSprite.gameObject.SetActive(true);

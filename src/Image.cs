@@ -26,10 +26,13 @@ public class Image : MonoBehaviour
 		{
 			// データ解析
 			Loading.SetActive(false);
-			Sprite.material.SetTexture("_MainTex", request.texture);
+			// Each read of request.texture makes a new texture, so it is read once.
+			Texture2D texture = request.texture;
+			Sprite.material.SetTexture("_MainTex", texture);
 			// The quad is scaled to the picture's pixel size, so a 128x64 image becomes 128 by 64
 			// world units.
-			Sprite.transform.localScale = new Vector3(request.texture.width, request.texture.height, 1);
+			Sprite.transform.localScale = new Vector3(texture.width, texture.height, 1);
 		}
+		request.Dispose();
 	}
 }

@@ -32,7 +32,7 @@ public class ItemButton : Button
 
     void Start()
     {
-        // Unlike the setter, this has no null check, so a null Focus throws here.
-        Focus.SetActive(selected);
+        if(Focus != null)
+            Focus.SetActive(selected);
     }
 }

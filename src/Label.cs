@@ -41,11 +41,13 @@ public class Label: MonoBehaviour {
 				mesh.text = value;
 			} else {
 				// Text may be set before Awake has run. In that case the components are looked up
-				// here and the set is retried.
+				// here and the set is retried once one is found.
 				ex = GetComponent<tk2dTextMesh>();
 				mesh = GetComponent<TextMesh>();
 				nguiLabel = GetComponent<UILabel>();
-				Text = value;
+				if( ex != null || mesh != null || nguiLabel != null ) {
+					Text = value;
+				}
 			}
 		}
 	}

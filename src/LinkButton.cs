@@ -43,11 +43,14 @@ public class LinkButton : Button
 		{
 			// データ解析
 			Loading.SetActive(false);
-			Sprite.material.SetTexture("_MainTex", request.texture);
+			// Each read of request.texture makes a new texture, so it is read once.
+			Texture2D texture = request.texture;
+			Sprite.material.SetTexture("_MainTex", texture);
 			// Collider and sprite share the pixel size, so the tap area matches the drawn image.
-			Vector3 size = new Vector3(request.texture.width, request.texture.height, 1);
+			Vector3 size = new Vector3(texture.width, texture.height, 1);
 			((BoxCollider)collider).size = size;
 			Sprite.transform.localScale = size;
 		}
+		request.Dispose();
 	}
 }

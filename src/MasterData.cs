@@ -26,6 +26,10 @@ public class MasterData<K, V> : ScriptableObject where V : IData
 	public void AddRange(IEnumerable<V> datas)
 	{
 		this.datas.AddRange(datas);
+		foreach (V data in datas)
+		{
+			mDatasTable.Add((K)data.GetKey(), data);
+		}
 	}
 
 	/// <summary>
@@ -34,6 +38,7 @@ public class MasterData<K, V> : ScriptableObject where V : IData
 	public void Clear()
 	{
 		datas.Clear();
+		mDatasTable.Clear();
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class MatchController : MonoBehaviour {
     public Camera GameCamera;
@@ -6,11 +7,13 @@ public class MatchController : MonoBehaviour {
     public MatchItem MatchItemPrefab;
     public MatchItem MatchItem;
     public int AnswerCount;
+    private List<GameObject> foundAnswers = new List<GameObject>();
 
     public void GameStart()
     {
         this.transform.Clear();
         this.AnswerCount = 0;
+        this.foundAnswers.Clear();
         // Clears previous children, resets the count and spawns a fresh answer set.
         this.MatchItem = GameManager.Instantiate<MatchItem>(this.MatchItemPrefab);
         this.MatchItem.transform.parent = this.transform;
@@ -24,10 +27,10 @@ public class MatchController : MonoBehaviour {
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))
             {
-                if (this.MatchItem.Answers.Contains(hit.collider.gameObject))
+                if (this.MatchItem.Answers.Contains(hit.collider.gameObject) && !this.foundAnswers.Contains(hit.collider.gameObject))
                 {
-                    // Counts every tap on an answer object, so repeated taps on one answer also
-                    // add up.
+                    // Each answer counts once, however often it is tapped.
+                    this.foundAnswers.Add(hit.collider.gameObject);
                     this.AnswerCount++;
                     if (this.AnswerCount >= this.MatchItem.Answers.Count)
                     {

@@ -55,7 +55,8 @@ public class PullBarService
 		
 		yield return request;
 
-		if(request.isDone)
+		// A failed request ends without calling the callback, as a "#" reply does.
+		if(request.isDone && string.IsNullOrEmpty(request.error))
 		{
 			if(callback != null)
 			{

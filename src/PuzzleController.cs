@@ -97,7 +97,7 @@ public class PuzzleController : EscapeSmallGame
 
         PuzzleItems = new PuzzleItem[GridY,GridX];
         // Centres the grid on the parent. With 4 columns, size 100 and space 10: -(440)/2 + 55 =
-        // -165. The columns then sit at -165, -65, 35, 135.
+        // -165. The columns then sit at -165, -55, 55, 165.
         startX = (GridX * GridSize.x + GridX * Space) / -2 + (Space + GridSize.x) / 2;
         startY = (GridY * GridSize.y + GridY * Space) / 2 + (Space + GridSize.y) / -2;
         var index = 0;
@@ -128,7 +128,7 @@ public class PuzzleController : EscapeSmallGame
 
     public Vector3 GetPosition(int y, int x)
     {
-        return new Vector3(x * GridSize.x + startX, y * -GridSize.y + startY);
+        return new Vector3(x * (GridSize.x + Space) + startX, y * -(GridSize.y + Space) + startY);
     }
 
     protected virtual void Update()

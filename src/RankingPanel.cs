@@ -25,6 +25,9 @@ public class RankingPanel : MonoBehaviour
 	/// <param name="datas">Datas.</param>
 	public void CreateRankingList(List<RankingData> datas)
 	{
+		// A new list replaces the rows of the last one.
+		RankingItems.ForEach(item => Destroy(item.gameObject));
+		RankingItems.Clear();
 		for(int i = 0; i < datas.Count; i++)
 		{
 			// Ranks start at 1, in the order the service returns them.
@@ -38,6 +41,8 @@ public class RankingPanel : MonoBehaviour
 	/// <param name="users">Users.</param>
 	public void CreateRankingList(List<FacebookUserData> users)
 	{
+		RankingItems.ForEach(item => Destroy(item.gameObject));
+		RankingItems.Clear();
 		for(int i = 0; i < users.Count; i++)
 		{
 			// Friend lists are shown with a score of 0.

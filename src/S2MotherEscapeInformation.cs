@@ -40,7 +40,7 @@ public class S2MotherEscapeInformation : EscapeInformation {
 
 				yield return new WaitForSeconds(1);
 			}
-			Singleton<AchivementController>.Instance.Unlock("ACHIEVEMENT_ID_S2_HOLES");
 		}
+		Singleton<AchivementController>.Instance.Unlock("ACHIEVEMENT_ID_S2_HOLES");
 	}
 }

@@ -60,12 +60,13 @@ public static class TextureFactory
         // downloaded image.
         renderer.material.mainTexture = new Texture2D(4, 4, format, false);
         // Downloads again on every pass for as long as the coroutine runs, reloading into the same
-        // texture.
+        // texture and releasing each download.
         while (true)
         {
             WWW www = new WWW(url);
             yield return www;
             www.LoadImageIntoTexture((Texture2D)renderer.material.mainTexture);
+            www.Dispose();
         }
     }
 

@@ -49,6 +49,7 @@ public class Typewriter : MonoBehaviour
         if( !this.isRunning )
         {
             this.isRunning = true;
+            this.IsCompleted = false;
             this.Text = text;
 
 			if (sb.Length > 0)
@@ -80,18 +81,18 @@ public class Typewriter : MonoBehaviour
 
         if ( this.SpriteText.text != this.Text)
         {
-            this.StartCoroutine( this.Print(0) );
+            // Started by name, so OnDisable's StopCoroutine("Print") stops it as well.
+            this.StartCoroutine( "Print", 0f );
         }
         else
         {
             this.isRunning = false;
+			IsCompleted = true;
 
             if ( this.OnPrintComplete != null )
             {
                 this.OnPrintComplete( this );
             }
-
-			IsCompleted = true;
         }
     }
 }

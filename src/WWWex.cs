@@ -26,7 +26,7 @@ public class WWWex : MonoBehaviour
             }
             else//进度一样时计时
             {
-                time += Time.deltaTime;
+                time += Time.unscaledDeltaTime;//暂停时也计时
             }
 
             Debug.Log("www progress:" + Mathf.RoundToInt(www.progress * 100) + "%");
@@ -52,6 +52,7 @@ public class WWWex : MonoBehaviour
         }
 
         Debug.Log("www done:" + www.size);
+        www.Dispose();//资源回收
     }
 
     private void WWWErrorAction(WWW www)

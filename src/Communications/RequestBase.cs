@@ -123,8 +123,8 @@ namespace Communications
 					}
 					else
 					{
-						// Uses scaled time, so while the time scale is 0 the timeout never fires.
-						time += Time.deltaTime;
+						// Uses unscaled time, so the timeout also fires while the time scale is 0.
+						time += Time.unscaledDeltaTime;
 					}
 
 					// タイムアウト判定
@@ -145,7 +145,7 @@ namespace Communications
 					{
 						errorMessage = "timeout";
 
-						yield return new WaitForSeconds (m_RetryWait);
+						yield return CommonMethod.WaitForSecondsIgnoreTimeScale (m_RetryWait);
 					}
 					else 
 					{
@@ -164,7 +164,7 @@ namespace Communications
 
                             _status = RequestStatus.ERROR_UNKNOWN;
 
-                            yield return new WaitForSeconds (m_RetryWait);
+                            yield return CommonMethod.WaitForSecondsIgnoreTimeScale (m_RetryWait);
                         }
 					}
 

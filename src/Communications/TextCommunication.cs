@@ -75,16 +75,15 @@ namespace Communications
 		{
 			Debug.Log(string.Format( "[{0}] Finished in\n\t{1} sec",GetType().Name, Time.realtimeSinceStartup - mDbgConnectStartTime));
 
-			// The log line reads Errors[1], so it throws when the server returns only one entry.
-			// Maintenance below behaves the same way.
+			// The log line joins every entry, so a reply with one entry is reported as well.
 			if (result.Errors != null && result.Errors.Count > 0)
 			{
-                Debug.LogError(string.Format ("[{0}] Failed:\n\t{1}: {2}",GetType().Name, result.Errors[0], result.Errors[1]));
+                Debug.LogError(string.Format ("[{0}] Failed:\n\t{1}",GetType().Name, string.Join(": ", result.Errors.ToArray())));
 				invokeError(result.Errors[0]);
 			}
 			else if (result.Maintenance != null && result.Maintenance.Count > 0)
 			{
-                Debug.LogError(string.Format ("[{0}] Is Maintenance:\n\t{1}: {2}", GetType().Name, result.Maintenance[0], result.Maintenance[1]));
+                Debug.LogError(string.Format ("[{0}] Is Maintenance:\n\t{1}", GetType().Name, string.Join(": ", result.Maintenance.ToArray())));
 				invokeError(result.Maintenance[0]);
 			}
 			else 

@@ -94,16 +94,18 @@ static class Server
 				type = "text/plain; charset=utf-8";
 				return ps ?? "";
 			case "Maintenance":
-				return Model(503, null, new[] { "Maintenance", "The server is under maintenance." });
+				return Model(503, null, new[] { "Maintenance" });
 			case "Error":
-				// Function names the HTTP status, so both of RequestBase's error branches can be reached.
-				res.StatusCode = int.TryParse(fn, out int status) ? status : 500;
+				// A numeric Function names the HTTP status, so both of RequestBase's error branches can be reached;
+				// any other is the reply's one error.
+				if (!int.TryParse(fn, out int status))
+					return Model(400, new[] { fn }, null);
+				res.StatusCode = status;
 				return "";
 			case "Sleep":
 				Thread.Sleep((int)(double.Parse(fn ?? "0") * 1000));
 				return Model(0, null, null);
 			default:
-				// TextCommunication.ConnectCallback reads Errors[0] and Errors[1].
 				return Model(404, new[] { "UnknownFunction", itf + "." + fn }, null);
 		}
 	}

@@ -157,6 +157,13 @@ public class ChapterTests : Play
 		Assert.Contains("chapter 3: Chapter4(Clone)", Do("wait 5", "tap Gate", "wait 3.5", "show"));
 		Assert.Contains("chapter 5: Chapter6(Clone)", Do("wait 5", "tap Hall", "wait 3.5", "show"));
 		Assert.Equal(5, PlayerPrefs.GetInt(Index));
+
+		// With time stopped, as while paused, a fade still ends and calls back.
+		Time.timeScale = 0;
+		var faded = false;
+		GUIGroup.Instance.Fade(null, () => faded = true);
+		Do("wait 3");
+		Assert.True(faded && !GUIGroup.Instance.IsFadeing);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Communications;
 using UnityEngine;
 using Xunit;
@@ -29,11 +30,14 @@ public class CommunicationTests : Fresh
 		var errors = new List<string>();
 		PrivateServer.Request<Echo, EmptyModel>("Any", new EchoForm(), m => got = m, progress.Add, errors.Add);
 		PrivateServer.Request<JsonCommunication, EmptyModel>("Any", new EchoForm(), m => got = null, null, errors.Add);
+		PrivateServer.Request<EmptyModel>("Error", "Banned", m => got = null, errors.Add);
+		PrivateServer.Request<EmptyModel>("Maintenance", "Any", m => got = null, errors.Add);
 		Engine.Wait(2);
 		Assert.Equal(new[] { "hi", "3" }, new[] { got.Message, got.Update });
 		Assert.Equal(new[] { 0f, 1f }, progress);
-		// The interface "JsonCommunication" is unknown to the server: its Errors reply goes to onError.
-		Assert.Equal(new[] { "UnknownFunction" }, errors);
+		// The interface "JsonCommunication" is unknown to the server: its Errors reply goes to onError, as do replies
+		// with one error or one maintenance entry.
+		Assert.Equal(new[] { "Banned", "Maintenance", "UnknownFunction" }, errors.OrderBy(e => e));
 		// Each request's object destroys itself when done: only the CookieManager's is left.
 		Assert.Single(Engine.Objects);
 	}

@@ -47,7 +47,7 @@ public class GameTests : Play
 	public void J17_the_HUD_spot_game_clears_on_its_three_spots_and_the_password_game_shows_its_pad()
 	{
 		At(0);
-		var o = Do("tap ShowMatchController", "wait 0.5", "tap Spot1", "tapat 300 300", "tap Spot3");
+		var o = Do("tap ShowMatchController", "wait 0.5", "tap Spot1", "tap Spot1", "tapat 300 300", "tap Spot3");
 		Assert.DoesNotContain("Clear", o);
 		Assert.Contains("Clear", Do("tap Spot2"));
 		o = Do("tap Close", "wait 0.5", "tap ShowPasswordController", "wait 0.5", "show");

@@ -77,6 +77,7 @@ public class ObjectHelperTests : Fresh
 		Engine.Wait(0.2f);
 		var painted = (Texture2D)material.mainTexture;
 		Assert.NotSame(start, painted);
+		Assert.False(start);
 		Assert.Equal(Color.black, painted.GetPixel(18 * 4, 10 * 4));
 		Assert.Equal(Color.black, painted.GetPixel(18 * 4 + 3, 10 * 4 + 3));
 		Assert.Equal(Color.white, painted.GetPixel(18 * 4 + 4, 10 * 4));
@@ -102,6 +103,10 @@ public class ObjectHelperTests : Fresh
 		line.SendMessage("OnGUI");
 		Assert.Equal(3, line.Positions.Count);
 		Near(new Vector3(75, 35, 0), renderer.GetPosition(2));
+		// Within PointSpace of that point, measured from the transform as the points are.
+		Mouse(88, 40, false);
+		line.SendMessage("OnGUI");
+		Assert.Equal(3, line.Positions.Count);
 
 		Engine.Frame();
 		Assert.True(line == null);

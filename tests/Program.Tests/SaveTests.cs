@@ -110,13 +110,15 @@ public class SaveTests : Fresh, IDisposable
 	class Rows : MasterData<string, ItemData> { }
 
 	[Fact]
-	public void MasterData_loaded_from_resources_finds_by_key_but_not_rows_added_later()
+	public void MasterData_loaded_from_resources_finds_by_key_rows_added_later_and_none_after_Clear()
 	{
 		var rows = Resources.Load<Rows>("ItemTable");
 		Assert.Equal("item_piece2", rows.FindByKey("item_photo").FromB);
-		rows.AddRange(new[] { new ItemData { ID = "item_new" } });
-		Assert.Equal("item_new", rows[rows.Count - 1].ID);
-		Assert.Throws<KeyNotFoundException>(() => rows.FindByKey("item_new"));
+		var added = new ItemData { ID = "item_new" };
+		rows.AddRange(new[] { added });
+		Assert.Same(added, rows.FindByKey("item_new"));
+		rows.Clear();
+		Assert.Throws<KeyNotFoundException>(() => rows.FindByKey("item_photo"));
 	}
 
 	class Stats : RuntimeData
@@ -146,6 +148,10 @@ public class SaveTests : Fresh, IDisposable
 		Assert.Equal(("30", 30), (label.text, bar.Current));
 		stats.HP = 45;
 		Assert.Equal(("45", 45), (label.text, bar.Current));
+		UnityEngine.Object.Destroy(label.gameObject);
+		Engine.Frame();
+		stats.HP = 50;
+		Assert.Equal(("45", 50), (label.text, bar.Current));
 	}
 
 	[Fact]

@@ -33,6 +33,11 @@ public class UiHelperTests : Fresh
 		var ui = hidden.AddComponent<UILabel>();
 		hidden.AddComponent<Label>().Text = "Later";
 		Assert.Equal("Later", ui.text);
+
+		// With no text component at all, a set is dropped.
+		var bare = new GameObject("bare").AddComponent<Label>();
+		bare.Text = "Lost";
+		Assert.Equal(string.Empty, bare.Text);
 	}
 
 	[Fact]
@@ -78,6 +83,17 @@ public class UiHelperTests : Fresh
 		Assert.Equal("Escape Room", text.text);
 		Assert.True(w.IsCompleted);
 		Assert.Same(w, done);
+
+		// Switched off mid-print and on again, it prints from the start and completes once.
+		var completions = 0;
+		w.OnPrintComplete = t => completions++;
+		w.enabled = false;
+		w.enabled = true;
+		Engine.Wait(0.5f);
+		w.enabled = false;
+		w.enabled = true;
+		Engine.Wait(3);
+		Assert.Equal(("Escape Room", 1), (text.text, completions));
 	}
 
 	[Fact]
@@ -166,6 +182,26 @@ public class UiHelperTests : Fresh
 		Assert.Equal((false, false, false), (t.Checked, setting.Focus, icon.activeSelf));
 		t.OnClick(g);
 		Assert.Equal((true, true, true), (t.Checked, setting.Focus, icon.activeSelf));
+	}
+
+	[Fact]
+	public void A_pressed_button_hidden_before_its_release_gets_its_collider_back_when_shown_again()
+	{
+		var style = new ButtonStyle { EnableScale = true, NormalScale = Vector3.one, PressedScale = new Vector3(0.9f, 0.9f, 1) };
+		style.NormalScaleTween = style.PressedScaleTween = new ButtonStyle.ButtonScaleTween();
+		var g = new GameObject("button");
+		var b = g.AddComponent<Button>();
+		var box = g.GetComponent<BoxCollider>();
+		box.size = new Vector3(100, 50, 1);
+		b.Style = style;
+		b.OnPressed();
+		Assert.Equal(new Vector3(110, 60, 1), box.size);
+		g.SetActive(false);
+		b.OnRelease();
+		g.SetActive(true);
+		b.OnPressed();
+		b.OnRelease();
+		Assert.Equal((new Vector3(100, 50, 1), Vector3.one), (box.size, g.transform.localScale));
 	}
 
 	[Fact]
